@@ -58,7 +58,9 @@ namespace InstallAction
                 try
                 {
                     // The value is named after the exe, so reinstalling overwrites the same entry.
-                    Run.SetValue(exeName, pathInstall+"//"+exeName);
+                    // Quoted, so a folder with spaces can't start a program at a shorter path.
+                    Run.SetValue(exeName, "\""+pathInstall+"//"+exeName+"\"");
+                    Run.Close();
 
                     LocalMachine.Close();
                 }

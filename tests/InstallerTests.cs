@@ -17,7 +17,7 @@ public class InstallerTests
 
     static string NewFolder()
     {
-        return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Program Files", Guid.NewGuid().ToString())).FullName;
     }
 
     // Installs with the given flags into a fresh folder whose App.exe and help.doc leave a mark when started.
@@ -55,7 +55,7 @@ public class InstallerTests
     {
         string path = Install("0,1");
         var run = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
-        Assert.Equal(path + "//App.exe", run.GetValue("App.exe"));
+        Assert.Equal("\"" + path + "//App.exe\"", run.GetValue("App.exe"));
     }
 
     [Fact]

@@ -36,18 +36,18 @@ namespace InstallAction
         public InstallEventHandler Handler(IDictionary dictionary)
         {
            
-            string[] strArr;
+            string[] flags;
             // The parmeters parameter must be supplied, since Split on null throws.
-            strArr = parmeters.Split(',');
+            flags = parmeters.Split(',');
             // Flags are positional and only an exact "1" turns one on; missing trailing entries
             // count as off. For example, "1,0,1" starts the program and opens help.doc but skips
             // autostart.
-            if (strArr.Length >= 1 && "1".Equals(strArr[0]))
+            if (flags.Length >= 1 && "1".Equals(flags[0]))
             {
                 System.Diagnostics.Process.Start(pathInstall+"//"+exeName);
                
             }
-            if (strArr.Length >= 2 && ("1".Equals(strArr[1])))
+            if (flags.Length >= 2 && ("1".Equals(flags[1])))
             {
                 RegistryKey LocalMachine = Registry.LocalMachine;
 
@@ -69,7 +69,7 @@ namespace InstallAction
                     
                 }
             }
-            if (strArr.Length >= 3 && "1".Equals(strArr[2]))
+            if (flags.Length >= 3 && "1".Equals(flags[2]))
             {
                 System.Diagnostics.Process.Start(pathInstall + "//help.doc");
             }
